@@ -1,0 +1,48 @@
+using UnityEngine;
+
+public enum EnumRenderType{
+		Default_Quene,			//変更なし
+		Flomt,					//前
+		Backfloat,				//後ろ
+	}
+
+public class NGUI_Render : MonoBehaviour {
+
+	public EnumRenderType RenderType = EnumRenderType.Default_Quene;
+	/// <summary>
+	/// A positive queue draws in front and a negative one behind; the renderer and each direct
+	/// child must have a Renderer.
+	/// </summary>
+	int RenderQueue = 90000;
+
+	void OnValidate () {
+	}
+	
+	void Awake () {
+		//--- 明示的初期化はスキップ
+		if(EnumRenderType.Default_Quene == RenderType){return;}
+		
+		changeRender();
+		// Accessing .material creates a per-renderer material instance.
+		base.GetComponent<Renderer>().material.renderQueue =  RenderQueue;
+
+		Transform tfChild = base.transform;
+		for (int i = 0; i < tfChild.childCount; ++i)
+		{
+			tfChild.GetChild(i).gameObject.GetComponent<Renderer>().material.renderQueue = RenderQueue;
+		}
+		
+
+
+	}
+	
+	void changeRender(){
+		// Flomt Backfloat
+		if(EnumRenderType.Flomt == RenderType){
+				RenderQueue = RenderQueue;
+			}else{
+				RenderQueue = -RenderQueue;
+			}
+		
+	}
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class ShurikenParticle : MonoBehaviour {
+	
+	ParticleSystem ThisParticle;
+	
+	void Awake(){
+		ThisParticle = GetComponent<ParticleSystem>();
+	}
+	
+	void Update () {
+		
+		//消す
+		if(ThisParticle != null && ThisParticle.particleCount == 0){
+			Destroy(gameObject);
+		}
+	}
+}
