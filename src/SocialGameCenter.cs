@@ -12,6 +12,11 @@ public class SocialGameCenter :MonoBehaviour {
 	private static Action<bool> successConnect = null;
 	private static Action<bool>	mylamda_open = null;
 
+	void Start () {
+		Social.localUser.Authenticate(ProcessAuthentication);
+		Social.LoadAchievements(ProcessLoadedAchievements);
+	}
+
 	/// <summary>
 	/// Authentication callback. On success it logs every score of leaderboardID; on failure it only
 	/// logs.

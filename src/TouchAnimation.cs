@@ -17,6 +17,10 @@ public class TouchAnimation : MonoBehaviour {
 	[System.NonSerialized]
 	private int MaxInstParticle = 5;
 
+	private void Update(){
+		if(Input.GetMouseButtonDown(0)) InstansEffect(Camera.main.ScreenPointToRay(Input.mousePosition));
+	}
+
 	/// <summary>
 	/// 移動で使うやつ。
 	/// </summary>

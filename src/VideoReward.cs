@@ -55,5 +55,6 @@ public class VideoReward : MonoBehaviour {
 
 	void Get_RewardItem(){
 		//　動画をみたら出るところ
+		AppMainManager.Instance.Lock_AdsVideoFlg = false;
 	}
 }

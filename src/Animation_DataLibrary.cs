@@ -1,0 +1,8 @@
+using UnityEngine;
+
+//================================
+//	スプライトアニメーション用の基底
+//================================
+public class Animation_DataLibrary : MonoBehaviour
+{
+}
