@@ -121,8 +121,7 @@ public class AdsManagerBanner : MonoBehaviour {
 		// As in AdsManagerInters, MediaId is written on the prefab's component before cloning, and
 		// gcZucks is then replaced by the clone's component, which carries the same MediaId.
 		C_AdsDataBanner.gcZucks = C_AdsDataBanner.goZucks.GetComponent<ZucksAdStartShowRelativeBanner> ();
-		if (C_AdsDataBanner.gcZucks != null)
-			C_AdsDataBanner.gcZucks.MediaId = C_AdsDataBanner.ZucksMediaID;
+		C_AdsDataBanner.gcZucks.MediaId = C_AdsDataBanner.ZucksMediaID;
 		goTmp = (GameObject)Instantiate (C_AdsDataBanner.goZucks);
 		goTmp.name = "ZucksAdBanner";
 		C_AdsDataBanner.gcZucks = goTmp.GetComponent<ZucksAdStartShowRelativeBanner> ();

@@ -34,12 +34,6 @@ public class iTween : MonoBehaviour
 	/// <summary>Keys: x, y, z, time, speed, islocal, easetype, oncomplete, oncompleteparams, oncompletetarget.</summary>
 	public static void MoveTo(GameObject target, Hashtable args)
 	{
-		// A new move on an object replaces the one it is running.
-		foreach (iTween other in mRunning.ToArray())
-		{
-			if (other != null && other.mIsMove && other.gameObject == target) other.Kill();
-		}
-
 		iTween tween = Launch(target, args, true);
 		tween.mIsLocal = args.ContainsKey("islocal") && Convert.ToBoolean(args["islocal"], CultureInfo.InvariantCulture);
 		Vector3 from = tween.mIsLocal ? target.transform.localPosition : target.transform.position;
