@@ -52,14 +52,15 @@ namespace NendUnityPlugin.AD
 	}
 
 	/// <summary>
-	/// Banner: Load once with the IDs, then Show at a screen edge ("TOP" or "BOTTOM") with a margin
-	/// from that edge, and Hide. The object is kept across scenes.
+	/// What a banner and an icon row share: Load once with the IDs, then Show and Hide. The object
+	/// is kept across scenes.
 	/// </summary>
-	public class NendAdBanner : MonoBehaviour
+	public class NendAdView : MonoBehaviour
 	{
-		private int spotId;
+		protected int spotId;
+		protected string kind;
 
-		public bool IsShown { get; private set; }
+		public bool IsShown { get; protected set; }
 
 		void Awake()
 		{
@@ -69,58 +70,44 @@ namespace NendUnityPlugin.AD
 		public void Load(string apiKey, int spotId)
 		{
 			this.spotId = spotId;
-			Debug.Log("Nend: banner loaded " + spotId);
+			Debug.Log("Nend: " + kind + " loaded " + spotId);
 		}
+
+		public void Hide()
+		{
+			if (!IsShown)
+				return;
+			IsShown = false;
+			Debug.Log("Nend: " + kind + " hidden " + spotId);
+		}
+	}
+
+	/// <summary>
+	/// Banner: shown at a screen edge ("TOP" or "BOTTOM") with a margin from that edge.
+	/// </summary>
+	public class NendAdBanner : NendAdView
+	{
+		NendAdBanner() { kind = "banner"; }
 
 		public void Show(string position, int margin)
 		{
 			IsShown = true;
 			Debug.Log("Nend: banner shown " + spotId + " at " + position + " (margin " + margin + ")");
 		}
-
-		public void Hide()
-		{
-			if (!IsShown)
-				return;
-			IsShown = false;
-			Debug.Log("Nend: banner hidden " + spotId);
-		}
 	}
 
 	/// <summary>
-	/// Icon row: Load once with the IDs, then Show a number of icons of a size at a vertical edge
-	/// ("TOP", "BOTTOM") and a horizontal place ("CENTER", "LEFT", "RIGHT") with margins from those
-	/// edges, and Hide. The object is kept across scenes.
+	/// Icon row: a number of icons of a size at a vertical edge ("TOP", "BOTTOM") and a horizontal
+	/// place ("CENTER", "LEFT", "RIGHT") with margins from those edges.
 	/// </summary>
-	public class NendAdIcon : MonoBehaviour
+	public class NendAdIcon : NendAdView
 	{
-		private int spotId;
-
-		public bool IsShown { get; private set; }
-
-		void Awake()
-		{
-			DontDestroyOnLoad(gameObject);
-		}
-
-		public void Load(string apiKey, int spotId)
-		{
-			this.spotId = spotId;
-			Debug.Log("Nend: icons loaded " + spotId);
-		}
+		NendAdIcon() { kind = "icons"; }
 
 		public void Show(int iconCount, int iconSize, string vertical, string horizontal, int marginVertical, int marginHorizontal)
 		{
 			IsShown = true;
 			Debug.Log("Nend: " + iconCount + " icons of size " + iconSize + " shown " + spotId + " at " + vertical + " " + horizontal + " (margins " + marginVertical + ", " + marginHorizontal + ")");
-		}
-
-		public void Hide()
-		{
-			if (!IsShown)
-				return;
-			IsShown = false;
-			Debug.Log("Nend: icons hidden " + spotId);
 		}
 	}
 }
