@@ -1,5 +1,6 @@
 // Stand-in for Unity (UnityEngine): Application's platform part — URLs, language, folders, screenshots and the log event.
 using System;
+using System.Buffers.Binary;
 using System.Globalization;
 using System.IO;
 using System.IO.Compression;
@@ -93,8 +94,8 @@ namespace UnityEngine
 			png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
 
 			byte[] header = new byte[13];
-			BigEndian(header, 0, (uint)width);
-			BigEndian(header, 4, (uint)height);
+			BinaryPrimitives.WriteUInt32BigEndian(header, (uint)width);
+			BinaryPrimitives.WriteUInt32BigEndian(header.AsSpan(4), (uint)height);
 			header[8] = 8;		// bits per channel
 			header[9] = 2;		// RGB
 			Chunk(png, "IHDR", header);
@@ -113,13 +114,13 @@ namespace UnityEngine
 		static void Chunk(Stream png, string type, byte[] data)
 		{
 			byte[] head = new byte[8];
-			BigEndian(head, 0, (uint)data.Length);
+			BinaryPrimitives.WriteUInt32BigEndian(head, (uint)data.Length);
 			Encoding.ASCII.GetBytes(type, 0, 4, head, 4);
 			png.Write(head, 0, 8);
 			png.Write(data, 0, data.Length);
 			uint crc = Crc32(Crc32(0xFFFFFFFFu, head, 4, 4), data, 0, data.Length) ^ 0xFFFFFFFFu;
 			byte[] tail = new byte[4];
-			BigEndian(tail, 0, crc);
+			BinaryPrimitives.WriteUInt32BigEndian(tail, crc);
 			png.Write(tail, 0, 4);
 		}
 
@@ -131,14 +132,6 @@ namespace UnityEngine
 				for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? 0xEDB88320u ^ (crc >> 1) : crc >> 1;
 			}
 			return crc;
-		}
-
-		static void BigEndian(byte[] buffer, int at, uint value)
-		{
-			buffer[at] = (byte)(value >> 24);
-			buffer[at + 1] = (byte)(value >> 16);
-			buffer[at + 2] = (byte)(value >> 8);
-			buffer[at + 3] = (byte)value;
 		}
 	}
 }

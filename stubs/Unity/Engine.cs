@@ -59,11 +59,12 @@ namespace UnityEngine
 		internal static object Call(object target, string name, bool hasArg, object arg, bool logMissing = false)
 		{
 			MethodInfo m = Find(target.GetType(), name, hasArg, arg);
-			if (m == null)
-			{
-				if (logMissing) Debug.LogError("Coroutine '" + name + "' couldn't be started on " + target);
-				return null;
-			}
+			if (m == null && logMissing) Debug.LogError("Coroutine '" + name + "' couldn't be started on " + target);
+			return m == null ? null : Invoke(target, m, arg);
+		}
+
+		static object Invoke(object target, MethodInfo m, object arg)
+		{
 			object[] args = null;
 			if (m.GetParameters().Length == 1)
 			{
@@ -81,13 +82,13 @@ namespace UnityEngine
 			}
 		}
 
-		internal static bool Has(object target, string name, bool hasArg, object arg) { return Find(target.GetType(), name, hasArg, arg) != null; }
-
 		internal static void Send(GameObject go, string name, bool hasArg, object arg)
 		{
-			List<Component> receivers = go.activeInHierarchy ? go.components.Where(c => c is MonoBehaviour && !c.destroyed && Has(c, name, hasArg, arg)).ToList() : new List<Component>();
+			var receivers = go.activeInHierarchy
+				? go.components.Where(c => c is MonoBehaviour && !c.destroyed).Select(c => (c, m: Find(c.GetType(), name, hasArg, arg))).Where(r => r.m != null).ToList()
+				: new List<(Component c, MethodInfo m)>();
 			if (receivers.Count == 0) Debug.LogError("SendMessage " + name + " has no receiver! (" + go.name + ")");
-			foreach (Component c in receivers) Call(c, name, hasArg, arg);
+			foreach (var r in receivers) Invoke(r.c, r.m, arg);
 		}
 
 		static void Broadcast(string name, bool hasArg, object arg)

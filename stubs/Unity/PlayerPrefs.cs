@@ -7,17 +7,49 @@ namespace UnityEngine
 {
 	public static class PlayerPrefs
 	{
-		static string loadedFrom;
-		static readonly Dictionary<string, int> values = new Dictionary<string, int>();
+		static readonly PrefsFile file = new PrefsFile("PlayerPrefs.txt");
 
-		static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"); } }
+		public static int GetInt(string key, int defaultValue = 0)
+		{
+			string s;
+			int value;
+			return file.Values.TryGetValue(key, out s) && int.TryParse(s, out value) ? value : defaultValue;
+		}
 
-		/// <summary>Reads the file again whenever persistentDataPath points at another folder.</summary>
-		static Dictionary<string, int> Values
+		public static void SetInt(string key, int value)
+		{
+			file.Values[key] = value.ToString();
+			Save();
+		}
+
+		public static void DeleteKey(string key)
+		{
+			if (file.Values.Remove(key)) Save();
+		}
+
+		public static void Save()
+		{
+			file.Save();
+		}
+	}
+
+	/// <summary>
+	/// Settings kept as "key<TAB>value" lines in a file under persistentDataPath, read again
+	/// whenever persistentDataPath points at another folder (PreviewLabs' stand-in uses it too).
+	/// </summary>
+	internal sealed class PrefsFile
+	{
+		readonly string fileName;
+		readonly Dictionary<string, string> values = new Dictionary<string, string>();
+		string loadedFrom;
+
+		internal PrefsFile(string fileName) { this.fileName = fileName; }
+
+		internal Dictionary<string, string> Values
 		{
 			get
 			{
-				string path = FilePath;
+				string path = Path.Combine(Application.persistentDataPath, fileName);
 				if (path != loadedFrom)
 				{
 					values.Clear();
@@ -25,9 +57,8 @@ namespace UnityEngine
 					{
 						foreach (string line in File.ReadAllLines(path))
 						{
-							int tab = line.LastIndexOf('\t');
-							int value;
-							if (tab > 0 && int.TryParse(line.Substring(tab + 1), out value)) values[line.Substring(0, tab)] = value;
+							int tab = line.IndexOf('\t');
+							if (tab > 0) values[line.Substring(0, tab)] = line.Substring(tab + 1);
 						}
 					}
 					loadedFrom = path;
@@ -36,26 +67,10 @@ namespace UnityEngine
 			}
 		}
 
-		public static int GetInt(string key, int defaultValue = 0)
+		internal void Save()
 		{
-			int value;
-			return Values.TryGetValue(key, out value) ? value : defaultValue;
-		}
-
-		public static void SetInt(string key, int value)
-		{
-			Values[key] = value;
-			Save();
-		}
-
-		public static void DeleteKey(string key)
-		{
-			if (Values.Remove(key)) Save();
-		}
-
-		public static void Save()
-		{
-			File.WriteAllLines(FilePath, Values.Select(p => p.Key + "\t" + p.Value));
+			Dictionary<string, string> current = Values;
+			File.WriteAllLines(loadedFrom, current.Select(p => p.Key + "\t" + p.Value));
 		}
 	}
 }

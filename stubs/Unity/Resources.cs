@@ -1,5 +1,6 @@
 // Stand-in for Unity (UnityEngine): Resources, loading assets from the Resources/ folder copied beside the assembly.
 using System;
+using System.Buffers.Binary;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -86,12 +87,7 @@ namespace UnityEngine
 		static Texture2D ReadPng(byte[] png)
 		{
 			if (png.Length < 24 || Encoding.ASCII.GetString(png, 12, 4) != "IHDR") return null;
-			return new Texture2D(BigEndian(png, 16), BigEndian(png, 20));
-		}
-
-		static int BigEndian(byte[] b, int at)
-		{
-			return b[at] << 24 | b[at + 1] << 16 | b[at + 2] << 8 | b[at + 3];
+			return new Texture2D(BinaryPrimitives.ReadInt32BigEndian(png.AsSpan(16)), BinaryPrimitives.ReadInt32BigEndian(png.AsSpan(20)));
 		}
 
 		/// <summary>A prefab file names one component type a line.</summary>
