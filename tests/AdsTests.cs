@@ -80,9 +80,9 @@ public class AdsTests : GameTest, IDisposable
 	}
 
 	/// <summary>Loads scene "T": an AdsManager alone with one banner, icon and interstitial; its remote config fails at once, so the ads start on the second frame.</summary>
-	static AdsManager AdsScene(Action<AdsDataClass.AdsDataBanner, AdsDataClass.AdsDataIcon, AdsDataClass.AdsDataInters> set)
+	AdsManager AdsScene(Action<AdsDataClass.AdsDataBanner, AdsDataClass.AdsDataIcon, AdsDataClass.AdsDataInters> set)
 	{
-		UnityHost.RegisterScene("T", () =>
+		Scene(() =>
 		{
 			GameObject go = new GameObject("Ads"), b = P<AdsManagerBanner>(), i = P<AdsManagerIcon>(), s = P<AdsManagerInters>();
 			AdsManager m = go.AddComponent<AdsManager>();
@@ -117,7 +117,6 @@ public class AdsTests : GameTest, IDisposable
 			m.CArr_AdsIcon = new[] { new AdsDataClass.AdsPropertyIcon { goAdsIcon = i } };
 			m.C_AdsInters.goAdsInters = s;
 		});
-		Application.LoadLevel("T");
 		return AdsManager.instance;
 	}
 

@@ -66,7 +66,7 @@ public class FlowTests : GameTest
 	public void GameButtonDispatchesToEachTargetWithEachArgumentKind()
 	{
 		UnityHost.RegisterScene("Extension7", () => { });
-		UnityHost.RegisterScene("T", () =>
+		Scene(() =>
 		{
 			Scenes.BuildTop();
 			GameButtonManager b = new GameObject("B1").AddComponent<GameButtonManager>();
@@ -83,8 +83,7 @@ public class FlowTests : GameTest
 			b.ArgumentUseFlg = b.arrFlg = true;
 			b.intArgument = 7;
 			b.strArgument = "x";
-		});
-		Load("T");
+		}, 1f);
 		BtnActController.ButtonPushFlag(false);
 		Click("BtnWebView");
 		Click("B1");

@@ -45,6 +45,13 @@ public abstract class GameTest : IDisposable
 		UnityHost.Run(seconds);
 	}
 
+	/// <summary>Builds and loads a scene "T" for a piece alone, as a scene file would, and lets it run.</summary>
+	protected void Scene(Action build, float seconds = 0f)
+	{
+		UnityHost.RegisterScene("T", build);
+		Load("T", seconds);
+	}
+
 	protected static GameObject Find(string name) { return GameObject.Find(name); }
 
 	protected static void Click(string name, float seconds = 0.1f)

@@ -11,18 +11,6 @@ public class PartsTests : GameTest
 	const string Store = "OpenURL: https://play.google.com/store/apps/";
 	const string Tail = "\t [Android]https://play.google.com/store/apps/details?id=com.example.animaltypes #診断心理テスト ";
 
-	static void Set(object o, string f, object v)
-	{
-		for (Type t = o.GetType(); ; t = t.BaseType) { FieldInfo fi = t.GetField(f, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic); if (fi != null) { fi.SetValue(o, v); return; } }
-	}
-
-	static void Scene(Action build)
-	{
-		UnityHost.RegisterScene("T", build);
-		Application.LoadLevel("T");
-		UnityHost.Frame();
-	}
-
 	static MeshRenderer R(string name, Transform parent, Material m)
 	{
 		GameObject g = new GameObject(name);
@@ -116,7 +104,7 @@ public class PartsTests : GameTest
 	public void AudioManagerPlaysStopsFadesAndPoolsSlots()
 	{
 		AudioManager am = null;
-		Scene(() => am = new GameObject("A").AddComponent<AudioManager>());
+		Scene(() => am = new GameObject("A").AddComponent<AudioManager>(), 1f / 60);
 		am._SetData("BGM_Top", enumSoundType.BGM, true);
 		am._SetData("BGM_Results", enumSoundType.BGM);
 		am._SetData("SE_Button", enumSoundType.SE, false, 1f, false);
@@ -217,17 +205,17 @@ public class PartsTests : GameTest
 			for (int i = 1; i < 3; i++)
 			{
 				AnimationSpriteMini mini = sp[i].gameObject.AddComponent<AnimationSpriteMini>();
-				Set(mini, "uisObj", sp[i]);
-				Set(mini, "sSpriteName", new[] { "m0", "m1", "m2" });
-				Set(mini, "fSpriteTime", new[] { 5f, 5f, 5f });
-				Set(mini, "LoopFlg", i == 1);
+				Scenes.Set(mini, "uisObj", sp[i]);
+				Scenes.Set(mini, "sSpriteName", new[] { "m0", "m1", "m2" });
+				Scenes.Set(mini, "fSpriteTime", new[] { 5f, 5f, 5f });
+				Scenes.Set(mini, "LoopFlg", i == 1);
 			}
 			sp[3].atlas = new GameObject("Atlas").AddComponent<UIAtlas>();
 			foreach (string n in new[] { "Eye_2", "Mouth", "Eye_1" }) sp[3].atlas.spriteList.Add(new UISpriteData { name = n });
 			rc = sp[3].gameObject.AddComponent<RandomSpriteChange>();
-			Set(rc, "OneSpriteName", "Eye");
-			Set(rc, "SwitchTime", 0.01f);
-		});
+			Scenes.Set(rc, "OneSpriteName", "Eye");
+			Scenes.Set(rc, "SwitchTime", 0.01f);
+		}, 1f / 60);
 		string[] seq = { " ", " ", " " };
 		HashSet<string> picked = new HashSet<string>();
 		for (int f = 0; f < 80; f++)
@@ -263,14 +251,14 @@ public class PartsTests : GameTest
 			an = go.AddComponent<tk2dSpriteAnimator>();
 			mr = go.AddComponent<MeshRenderer>();
 			l = go.AddComponent<Animation_SpriteAnimation_Loop>();
-			Set(l, "tk2SpAmS", an);
-			Set(l, "Mesh_r", mr);
-			Set(l, "StartAmName", "Open");
-			Set(l, "NextEndAmName", "Close");
-			Set(l, "PlaySEName", "SE_Button");
+			Scenes.Set(l, "tk2SpAmS", an);
+			Scenes.Set(l, "Mesh_r", mr);
+			Scenes.Set(l, "StartAmName", "Open");
+			Scenes.Set(l, "NextEndAmName", "Close");
+			Scenes.Set(l, "PlaySEName", "SE_Button");
 			new GameObject("M").AddComponent<Animation_Manager>();
 			new GameObject("A").AddComponent<AudioManager>();
-		});
+		}, 1f / 60);
 		Assert.False(mr.enabled);
 		AudioManager.Instance._SetData("SE_Button", enumSoundType.SE);
 		l.tl2d_SpriteAnimationSwitchPlay(1);
@@ -284,7 +272,7 @@ public class PartsTests : GameTest
 		Assert.False(mr.enabled || an.Playing || AudioManager.Instance._ReturnSoundisPlay("SE_Button"));
 		Assert.Equal(1, Count("tk2d: play Open"));
 		an.loop = true;
-		Set(l, "LoopTime", 30);
+		Scenes.Set(l, "LoopTime", 30);
 		l.tl2d_SpriteAnimationSwitchPlay(1);
 		UnityHost.Run(0.6f);
 		Assert.Equal("Close", an.CurrentClip.name);
@@ -302,12 +290,12 @@ public class PartsTests : GameTest
 			t = new GameObject("T");
 			t.transform.localPosition = new Vector3(100, 50, 0);
 			RandomiTween r = new GameObject("R").AddComponent<RandomiTween>();
-			Set(r, "MaxWide", 20);
-			Set(r, "MaxHigh", 10);
-			Set(r, "MinSpeed", 200f);
-			Set(r, "MaxSpeed", 400f);
-			Set(r, "InstObjs", new List<GameObject> { t });
-		});
+			Scenes.Set(r, "MaxWide", 20);
+			Scenes.Set(r, "MaxHigh", 10);
+			Scenes.Set(r, "MinSpeed", 200f);
+			Scenes.Set(r, "MaxSpeed", 400f);
+			Scenes.Set(r, "InstObjs", new List<GameObject> { t });
+		}, 1f / 60);
 		HashSet<float> xs = new HashSet<float>();
 		for (int f = 0; f < 300; f++)
 		{
@@ -334,11 +322,11 @@ public class PartsTests : GameTest
 			cm = root.AddComponent<Animation_changeMaterial>();
 			Type ct = typeof(Animation_changeMaterial).GetNestedType("Class_Materials", BindingFlags.NonPublic);
 			object pair = Activator.CreateInstance(ct);
-			Set(pair, "Material_A", a);
-			Set(pair, "Material_B", b);
+			Scenes.Set(pair, "Material_A", a);
+			Scenes.Set(pair, "Material_B", b);
 			Array arr = Array.CreateInstance(ct, 1);
 			arr.SetValue(pair, 0);
-			Set(cm, "C_Materials", arr);
+			Scenes.Set(cm, "C_Materials", arr);
 			r[0] = R("c0", root.transform, a);
 			r[1] = R("c1", r[0].transform, a);
 			r[1].gameObject.SetActive(false);
@@ -356,7 +344,7 @@ public class PartsTests : GameTest
 			pl = new GameObject("PL").AddComponent<ParticleLayer>();
 			r[9] = R("Pc", pl.transform, p);
 			r[9].gameObject.AddComponent<ParticleSystem>();
-		});
+		}, 1f / 60);
 		cm.ChangeMaterial(Animation_changeMaterial.enum_MaterialType.Material_B);
 		Assert.Equal(new[] { b, b, x }, r.Take(3).Select(m => m.sharedMaterial));
 		cm.ChangeMaterial(Animation_changeMaterial.enum_MaterialType.Material_A);
@@ -396,7 +384,7 @@ public class PartsTests : GameTest
 			GameObject d = new GameObject("D");
 			label = d.AddComponent<UILabel>();
 			d.AddComponent<DebugScript>().setobj = d;
-		});
+		}, 1f / 60);
 		Texture2D bt = (Texture2D)bs.mainTexture, dt = (Texture2D)ms[0].mainTexture, ft = (Texture2D)ms[1].mainTexture;
 		Assert.NotSame(box, bt);
 		Assert.Equal(1 / 9f, bt.GetPixel(1, 1).r, 5);
