@@ -29,8 +29,6 @@ public class ResultLoad : MonoBehaviour {
 			UisLoadGage = goLoadGage.GetComponent<UISprite>();
 			UisLoadGage.fillAmount = 0.0f;
 			
-			// iTween reads "time"; the key here is "Time", so the fill runs at iTween's own
-			// default duration.
 			table.Add("Time", 4);
 			table.Add("from", 0.0f);
 			table.Add("to", 1.0f);

@@ -104,7 +104,7 @@ public class FlowTests : GameTest
 		BtnActController.WebViewFlg = false;
 	}
 
-	/// ScenePlay: the gauge fills from 0 to 1, then a white fade, then SceneResults.
+	/// ScenePlay: the gauge fills from 0 to 1 in ResultLoad's 4 seconds, then a white fade, then SceneResults.
 	[Fact]
 	public void LoadingGaugeFillsFadesWhiteAndLoadsResults()
 	{
@@ -113,15 +113,15 @@ public class FlowTests : GameTest
 		for (int i = 0; i < 200 && Application.loadedLevelName != "ScenePlay"; i++) UnityHost.Frame();
 		UISprite gauge = Find("LoadGage").GetComponent<UISprite>();
 		List<float> fills = new List<float>();
-		for (int i = 0; i < 600 && Fx("Effect_White") == null; i++)
+		for (int i = 0; i < 270; i++)
 		{
 			UnityHost.Frame();
 			fills.Add(gauge.fillAmount);
+			if (i == 180) Assert.True(fills[i] < 1f && Fx("Effect_White") == null);
 		}
 		Assert.InRange(fills[0], 0f, 0.1f);
 		Assert.True(fills.Zip(fills.Skip(1), (a, b) => a <= b).All(x => x));
 		Assert.Equal(1f, gauge.fillAmount);
-		UnityHost.Run(0.4f);
 		Assert.InRange(Fx("Effect_White").alpha, 0.1f, 0.9f);
 		Assert.Equal("ScenePlay", Application.loadedLevelName);
 		UnityHost.Run(0.5f);
@@ -136,7 +136,7 @@ public class FlowTests : GameTest
 		string[] csv = File.ReadAllLines(Path.Combine(Application.dataPath, "Resources", "CSV", "ResultsText.csv"))
 			.Select(l => l.Trim().Split(',')[1].Replace('@', '\n')).ToArray();
 		Load("SceneTop", 1.5f);
-		Click("BtnStart", 5f);
+		Click("BtnStart", 8f);
 		GameResultManager r = GameResultManager.Instance;
 		Assert.Equal("Result_TypeA", r.uisText_Type.spriteName);
 		Assert.Equal(csv[0], r.uilText_information_1.text);
@@ -161,7 +161,7 @@ public class FlowTests : GameTest
 	public void ResultPagesKeepBoundsShowBanner2OnPage3AndIntersOnceOnPage4()
 	{
 		Load("SceneTop", 1.5f);
-		Click("BtnStart", 5f);
+		Click("BtnStart", 8f);
 		GameObject main = Find("MainPanel");
 		string[] pages = { "Page1", "Page2", "Page3", "Page4" };
 		System.Action<int, bool, bool, bool> at = (p, back, next, b2) =>

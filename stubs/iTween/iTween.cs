@@ -31,9 +31,10 @@ public class iTween : MonoBehaviour
 	private Vector3 mFromPos, mToPos;
 	private float mFrom, mTo;
 
-	/// <summary>Keys: x, y, z, time, speed, islocal, easetype, oncomplete, oncompleteparams, oncompletetarget.</summary>
+	/// <summary>Keys, in any case: x, y, z, time, speed, islocal, easetype, oncomplete, oncompleteparams, oncompletetarget.</summary>
 	public static void MoveTo(GameObject target, Hashtable args)
 	{
+		args = CleanArgs(args);
 		iTween tween = Launch(target, args, true);
 		tween.mIsLocal = args.ContainsKey("islocal") && Convert.ToBoolean(args["islocal"], CultureInfo.InvariantCulture);
 		Vector3 from = tween.mIsLocal ? target.transform.localPosition : target.transform.position;
@@ -50,9 +51,10 @@ public class iTween : MonoBehaviour
 		}
 	}
 
-	/// <summary>Keys: from, to, time, easetype, onupdate, onupdatetarget, oncomplete, oncompleteparams, oncompletetarget.</summary>
+	/// <summary>Keys, in any case: from, to, time, easetype, onupdate, onupdatetarget, oncomplete, oncompleteparams, oncompletetarget.</summary>
 	public static void ValueTo(GameObject target, Hashtable args)
 	{
+		args = CleanArgs(args);
 		iTween tween = Launch(target, args, false);
 		tween.mFrom = args.ContainsKey("from") ? ToFloat(args["from"]) : 0f;
 		tween.mTo = args.ContainsKey("to") ? ToFloat(args["to"]) : 0f;
@@ -95,6 +97,17 @@ public class iTween : MonoBehaviour
 		}
 		mRunning.Add(tween);
 		return tween;
+	}
+
+	// iTween reads the keys without regard to case: a copy of the table with every key lower-cased.
+	private static Hashtable CleanArgs(Hashtable args)
+	{
+		Hashtable clean = new Hashtable();
+		foreach (DictionaryEntry entry in args)
+		{
+			clean[entry.Key.ToString().ToLowerInvariant()] = entry.Value;
+		}
+		return clean;
 	}
 
 	private static float ToFloat(object value)
