@@ -50,15 +50,13 @@ public class AppBannerManager : MonoBehaviour {
 	}
 
 	private void Call_AppBanner(int m_Index ){
-		// Banner indexes are 1-based, so index 1 reads C_AppData[0]; index 0 gives -1 and throws
-		// after its analytics event has been sent.
+		// Banner indexes are 1-based, so index 1 reads C_AppData[0].
 		int AppListIndex = m_Index-1;
 		string url = string.Empty;
 		BtnActController.ButtonPushFlag(true);
 	
-		switch(m_Index){
-		// Analytics event names are tied to the index passed in, not to the package name in
-		// C_AppData.
+		switch(AppListIndex){
+		// Analytics event names are tied to the banner's place in C_AppData, not to its package name.
 		case 0: Analytics.CustomEvent("ResultBanner_BubbleMea",new System.Collections.Generic.Dictionary<string, object>(){{"Click",1}});
 			break;
 			

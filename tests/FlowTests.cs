@@ -96,7 +96,7 @@ public class FlowTests : GameTest
 		Assert.True(BtnActController.WebViewFlg);
 		Click("BtnAppBanner2");
 		Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.example.app2", Log);
-		Assert.Equal(1, Count("Analytics: ResultBanner_StarPrince"));
+		Assert.Equal(1, Count("Analytics: ResultBanner_arisunoSeisin"));
 		Click("B1");
 		Assert.Contains("GoodAdTest", Log);
 		Click("B3");

@@ -73,18 +73,23 @@ public class PartsTests : GameTest
 		Assert.Equal(Share("我的结果是第4类型！"), Shares);
 	}
 
-	// Twitter shares text 0; review, mail, wall, recommended and app banners open their addresses; banner events and labels.
+	// Twitter shares text 0; review, mail, wall and recommended open their addresses; each app banner its own event and address; labels.
 	[Fact]
 	public void LinksOpenTheirAddresses()
 	{
 		Load("SceneTop");
-		foreach (string b in new[] { "BtnTwitter", "BtnReviewUrl", "BtnMail", "BtnWall", "BtnRecommend", "BtnAppBanner1", "BtnAppBanner2" }) Click(b, 0.5f);
-		Assert.Equal(2, Log.Count(l => l.StartsWith("Analytics: ResultBanner_") && l.EndsWith(" Click=1")));
-		Click("BtnAppBanner3", 0.5f);
+		foreach (string b in new[] { "BtnTwitter", "BtnReviewUrl", "BtnMail", "BtnWall", "BtnRecommend" }) Click(b, 0.5f);
 		Assert.Equal(Share("动物性格测试"), Shares);
 		Assert.Equal(new[] { Store + "details?id=com.example.animaltypes", "OpenURL: mailto:support@example.com?subject=[問い合わせ:" + Application.productName + "(Android)]&body=",
-			Store + "developer?id=ExampleDeveloper", Store + "developer?id=ExampleDeveloper", Store + "details?id=com.example.app1", Store + "details?id=com.example.app2", Store + "details?id=com.example.app3" },
-			Log.Where(l => l.StartsWith("OpenURL")));
+			Store + "developer?id=ExampleDeveloper", Store + "developer?id=ExampleDeveloper" }, Log.Where(l => l.StartsWith("OpenURL")));
+		string[] events = { "BubbleMea", "arisunoSeisin", "StarPrince" };
+		for (int i = 1; i <= 3; i++)
+		{
+			Click("BtnAppBanner" + i, 0.5f);
+			Assert.Equal("Analytics: ResultBanner_" + events[i - 1] + " Click=1", Log.Last(l => l.StartsWith("Analytics: ResultBanner_")));
+			Assert.Equal(Store + "details?id=com.example.app" + i, Log.Last(l => l.StartsWith("OpenURL")));
+		}
+		Assert.Equal(3, Count("Analytics: ResultBanner_"));
 		Assert.Equal("▼推荐应用 2", Find("AppBannerInfo2").GetComponent<UILabel>().text);
 	}
 
