@@ -21,8 +21,6 @@ public class NGUI_GradateImage : MonoBehaviour {
 		// The sprite texture must be readable, or GetPixel fails.
 		img=(Texture2D)uiTex.mainTexture;
 		
-		// The blur reads from copyTex while writing into it, so later pixels average values
-		// already blurred.
 		copyTex =new Texture2D(img.width,img.height);
 		
 		int width =copyTex.width;
@@ -44,9 +42,9 @@ public class NGUI_GradateImage : MonoBehaviour {
 						for (int l = -degree; l <= degree; l++) {
 
 						
-							sumr += copyTex.GetPixel (i + k, j + l).r;
-							sumg += copyTex.GetPixel (i + k, j + l).g;
-							sumb += copyTex.GetPixel (i + k, j + l).b;
+							sumr += img.GetPixel (i + k, j + l).r;
+							sumg += img.GetPixel (i + k, j + l).g;
+							sumb += img.GetPixel (i + k, j + l).b;
 						}
 					}
 					// Box window size; degree 5 gives 11*11 = 121 samples.

@@ -393,6 +393,7 @@ public class PartsTests : GameTest
 		Texture2D bt = (Texture2D)bs.mainTexture, dt = (Texture2D)ms[0].mainTexture, ft = (Texture2D)ms[1].mainTexture;
 		Assert.NotSame(box, bt);
 		Assert.Equal(1 / 9f, bt.GetPixel(1, 1).r, 5);
+		Assert.Equal(1 / 9f, bt.GetPixel(2, 2).r, 5);
 		Assert.Equal(0f, bt.GetPixel(0, 0).r);
 		Assert.Equal(0.159155f, dt.GetPixel(3, 3).a, 5);
 		Assert.Equal(0.096532f, dt.GetPixel(4, 3).a, 5);
