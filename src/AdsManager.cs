@@ -163,13 +163,15 @@ public class AdsManager : MonoBehaviour
 		//banner
 		if (0 < CArr_AdsBanner.Length) {
 			for (int i = 0; i < CArr_AdsBanner.Length; i++) {
-				CArr_AdsBanner [i].gcAdsBanner.AwakeBanner ();
+				if (CArr_AdsBanner [i].gcAdsBanner != null)
+					CArr_AdsBanner [i].gcAdsBanner.AwakeBanner ();
 			}
 		}
 		//icon
 		if (0 < CArr_AdsIcon.Length) {
 			for (int i = 0; i < CArr_AdsIcon.Length; i++) {
-				CArr_AdsIcon [i].gcAdsIcon.AwakeIcon ();
+				if (CArr_AdsIcon [i].gcAdsIcon != null)
+					CArr_AdsIcon [i].gcAdsIcon.AwakeIcon ();
 			}
 		}
 		//inters
@@ -201,7 +203,7 @@ public class AdsManager : MonoBehaviour
 		if (!AdsViewFlg)
 			bShow = false;
 		
-		if (CArr_AdsBanner.Length < iTarget)
+		if (CArr_AdsBanner.Length < iTarget || CArr_AdsBanner [iTarget - 1].gcAdsBanner == null)
 			return;
 		
 		if (bAdAwake) {
@@ -209,7 +211,7 @@ public class AdsManager : MonoBehaviour
 				CArr_AdsBanner [iTarget - 1].gcAdsBanner.setDispersion ();
 			else
 				CArr_AdsBanner [iTarget - 1].gcAdsBanner.setHide ();
-		} else	//未起動時の為に保存しておく
+		} else if (iTarget <= bAwakeLastShowBanner.Length)	//未起動時の為に保存しておく
 			bAwakeLastShowBanner [iTarget - 1] = bShow;
 	}
 	
@@ -219,7 +221,7 @@ public class AdsManager : MonoBehaviour
 		if (!AdsViewFlg)
 			bShow = false;
 
-		if (CArr_AdsIcon.Length < iTarget)
+		if (CArr_AdsIcon.Length < iTarget || CArr_AdsIcon [iTarget - 1].gcAdsIcon == null)
 			return;
 		
 		if (bAdAwake) {
@@ -227,7 +229,7 @@ public class AdsManager : MonoBehaviour
 				CArr_AdsIcon [iTarget - 1].gcAdsIcon.setDispersion ();
 			else
 				CArr_AdsIcon [iTarget - 1].gcAdsIcon.setHide ();
-		} else	//未起動時の為に保存しておく
+		} else if (iTarget <= bAwakeLastShowIcon.Length)	//未起動時の為に保存しておく
 			bAwakeLastShowIcon [iTarget - 1] = bShow;
 	}
 	
@@ -248,7 +250,8 @@ public class AdsManager : MonoBehaviour
 		if (!AdsViewFlg)
 			return;
 		
-		C_AdsWall.gcAdsWall.setShow();
+		if (C_AdsWall.gcAdsWall != null)
+			C_AdsWall.gcAdsWall.setShow();
 	}
 
 
@@ -319,6 +322,12 @@ public class AdsManager : MonoBehaviour
 				break;
 			case SystemLanguage.Chinese:
 				C_AdsDeviceInfo.enumLanguage = AdsDataClass.enumLanguage.Chinese;
+				break;
+			case SystemLanguage.ChineseSimplified:
+				C_AdsDeviceInfo.enumLanguage = AdsDataClass.enumLanguage.Chinese_Simplified;
+				break;
+			case SystemLanguage.ChineseTraditional:
+				C_AdsDeviceInfo.enumLanguage = AdsDataClass.enumLanguage.Chinese_Traditional;
 				break;
 			case SystemLanguage.Korean:
 				C_AdsDeviceInfo.enumLanguage = AdsDataClass.enumLanguage.Korean;

@@ -73,9 +73,8 @@ public class AdsManagerInters : MonoBehaviour {
 		}
 
 		//-----Im有効化判定-----//
-		if (C_AdsDataInters.ImPublisherId != null && C_AdsDataInters.ImMediaId != null && C_AdsDataInters.ImSpotId != null) {
+		if (C_AdsDataInters.ImPublisherId != null && C_AdsDataInters.ImPublisherId != string.Empty && C_AdsDataInters.ImMediaId != null && C_AdsDataInters.ImMediaId != string.Empty && C_AdsDataInters.ImSpotId != null && C_AdsDataInters.ImSpotId != string.Empty) {
 			
-			// This check only tests for null, so empty i-mobile IDs still pass.
 			ImPrepara ();
 
 		} else {

@@ -37,9 +37,9 @@ public class AdsManagerWall : MonoBehaviour {
 	void Start () {
 
 		//-----Im有効化判定-----//
-		if (C_AdsDataWall.ImPublisherId != null && C_AdsDataWall.ImMediaId != null && C_AdsDataWall.ImSpotId != null) {
+		if (C_AdsDataWall.ImPublisherId != null && C_AdsDataWall.ImPublisherId != string.Empty && C_AdsDataWall.ImMediaId != null && C_AdsDataWall.ImMediaId != string.Empty && C_AdsDataWall.ImSpotId != null && C_AdsDataWall.ImSpotId != string.Empty) {
 			
-			// Set before registering. Only null IDs are tested.
+			// Set before registering.
 			C_AdsDataWall.bUseIm = true;
 			IMobileSdkAdsUnityPlugin.registerFullScreen (C_AdsDataWall.ImPublisherId, C_AdsDataWall.ImMediaId, C_AdsDataWall.ImSpotId);
 			IMobileSdkAdsUnityPlugin.start (C_AdsDataWall.ImSpotId);

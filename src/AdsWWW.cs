@@ -31,7 +31,7 @@ public class AdsWWW : MonoBehaviour {
 
 	/// <summary>
 	/// Waits until done or until fTimeOut seconds of Time.time pass. The request is not cancelled,
-	/// so callers still check error and text.
+	/// so callers check isDone and error before reading text.
 	/// </summary>
 	IEnumerator ResponceCheckForTimeOutWWW (WWW www, float fTimeOut){
 		
@@ -114,9 +114,9 @@ public class AdsWWW : MonoBehaviour {
 		yield return StartCoroutine(ResponceCheckForTimeOutWWW(wwwVer, AdsManager.instance.C_AdsWWWInfo.fTimeOut));
 		
 		int iServerVer = 0;
-		// A missing or non-integer version counts as failure. With no cached version, AdAwake runs
-		// on the current values.
-		if (wwwVer.error != null || !int.TryParse(wwwVer.text, out iServerVer)) {
+		// An unfinished request, or a missing or non-integer version, counts as failure. With no
+		// cached version, AdAwake runs on the current values.
+		if (!wwwVer.isDone || wwwVer.error != null || !int.TryParse(wwwVer.text, out iServerVer)) {
 			
 			if(bDebugLog){
 				Debug.Log("Ver Connect Failded");
@@ -201,7 +201,7 @@ public class AdsWWW : MonoBehaviour {
 			www = new WWW(AdsManager.instance.C_AdsWWWInfo.URL + AdsManager.instance.C_AdsWWWInfo.Setting);
 			yield return StartCoroutine(ResponceCheckForTimeOutWWW(www, AdsManager.instance.C_AdsWWWInfo.fTimeOut));
 			
-			if (www.error != null) {
+			if (!www.isDone || www.error != null) {
 
 				if(bDebugLog){
 					
@@ -209,7 +209,7 @@ public class AdsWWW : MonoBehaviour {
 				
 				}
 				
-				// The download failed, so AdAwake runs on the current values.
+				// The download failed or timed out, so AdAwake runs on the current values.
 				AdsManager.instance.AdAwake ();
 				yield break;
 				

@@ -106,6 +106,7 @@ public class Animation_SpriteAnimation_Loop : Animation_DataLibrary
 		if(tk2SpAmS != null)
 		{
 			if(!objViewFlg) Mesh_r.enabled = false;
+			StopCoroutine("IE_JudgmentLoop");
 			tk2SpAmS.Stop();
 			AmPlayFlg = false;
 		}

@@ -25,6 +25,7 @@ public class AudioManager : MonoBehaviour {
 	/// MAX_SOUND means no fade is running. Any other value is the slot the fade coroutine owns.
 	/// </summary>
 	private int				st_IECoroutineControlINDEX=MAX_SOUND;
+	private float			st_IECoroutineVolume;		//フェード前の音量
 	private string NowPlayBGM_Name=string.Empty;
 	
 	public static AudioManager Instance
@@ -184,6 +185,11 @@ public class AudioManager : MonoBehaviour {
 			// after a slot has been destroyed throws.
 			if((SoundName == C_SoundClass[i].SoundName) && null != C_SoundClass[i].ASource.clip)
 			{
+				// A fade still running on this slot would stop the new play.
+				if(i==st_IECoroutineControlINDEX)
+				{
+					StopIE_Coroutine();
+				}
 				C_SoundClass[i].ASource.Stop();
 				C_SoundClass[i].ASource.Play();
 				
@@ -294,6 +300,7 @@ public class AudioManager : MonoBehaviour {
 				StopIE_Coroutine();
 				IE_Coroutine = IE_StopSoundEffect(i,StopTime);
 				st_IECoroutineControlINDEX = i;
+				st_IECoroutineVolume = C_SoundClass[i].ASource.volume;
 				StartCoroutine(IE_Coroutine);
 				break;
 			}
@@ -304,6 +311,8 @@ public class AudioManager : MonoBehaviour {
 		if(null != IE_Coroutine)
 		{
 			StopCoroutine(IE_Coroutine);
+			// A fade cut short leaves the slot's original volume for its next play.
+			C_SoundClass[st_IECoroutineControlINDEX].ASource.volume = st_IECoroutineVolume;
 			IE_Coroutine = null;
 			st_IECoroutineControlINDEX = MAX_SOUND;
 		}

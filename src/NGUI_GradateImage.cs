@@ -10,7 +10,7 @@ public class NGUI_GradateImage : MonoBehaviour {
 	
 	public int degree = 5;
 	
-	float sumr,sumg,sumb;
+	float sumr,sumg,sumb,suma;
 	
 	void Start () {
 	  Gradient();
@@ -37,7 +37,7 @@ public class NGUI_GradateImage : MonoBehaviour {
 		// the texture.
 		for(int i=degree; i<width-degree; i++){
 			for(int j=degree; j<height-degree; j++){
-					sumr = sumg = sumb = 0;
+					sumr = sumg = sumb = suma = 0;
 					for (int k = -degree; k <= degree; k++) {
 						for (int l = -degree; l <= degree; l++) {
 
@@ -45,11 +45,12 @@ public class NGUI_GradateImage : MonoBehaviour {
 							sumr += img.GetPixel (i + k, j + l).r;
 							sumg += img.GetPixel (i + k, j + l).g;
 							sumb += img.GetPixel (i + k, j + l).b;
+							suma += img.GetPixel (i + k, j + l).a;
 						}
 					}
 					// Box window size; degree 5 gives 11*11 = 121 samples.
 					int number = (degree * 2 + 1) * (degree * 2 + 1);
-					Color sumast = new Color (sumr / number, sumg / number, sumb / number);
+					Color sumast = new Color (sumr / number, sumg / number, sumb / number, suma / number);
 					copyTex.SetPixel (i, j, sumast);
 			}
 		}

@@ -10,10 +10,10 @@ public class NGUI_Render : MonoBehaviour {
 
 	public EnumRenderType RenderType = EnumRenderType.Default_Quene;
 	/// <summary>
-	/// A positive queue draws in front and a negative one behind; the renderer and each direct
-	/// child must have a Renderer.
+	/// Front takes the last queue (5000) and back the first (0) of Unity's 0-5000 range; the
+	/// renderer and each direct child must have a Renderer.
 	/// </summary>
-	int RenderQueue = 90000;
+	int RenderQueue = 5000;
 
 	void OnValidate () {
 	}
@@ -41,7 +41,7 @@ public class NGUI_Render : MonoBehaviour {
 		if(EnumRenderType.Flomt == RenderType){
 				RenderQueue = RenderQueue;
 			}else{
-				RenderQueue = -RenderQueue;
+				RenderQueue = 0;
 			}
 		
 	}

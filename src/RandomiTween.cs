@@ -44,10 +44,7 @@ public class RandomiTween : MonoBehaviour{
 			}
 		}
 		
-		/// <summary>
-		/// Unity only calls OnDestroy; this lowercase name is not called by Unity.
-		/// </summary>
-		private void onDestroy(){
+		private void OnDestroy(){
 			iTween.Stop();
 			Delete_ListData();
 		}

@@ -11,7 +11,7 @@ public class ShurikenParticle : MonoBehaviour {
 	void Update () {
 		
 		//消す
-		if(ThisParticle != null && ThisParticle.particleCount == 0){
+		if(ThisParticle != null && !ThisParticle.IsAlive()){
 			Destroy(gameObject);
 		}
 	}

@@ -265,6 +265,6 @@ public class SocialManager : MonoBehaviour {
 		appOS = "Android";
 		// The OS is always Android here, e.g. "[問い合わせ:Name(Android)]".
 		StrSubject = "[問い合わせ:" + Application.productName + "(" + appOS + ")]";
-		Application.OpenURL("mailto:" + email + "?subject=" + StrSubject +"&body=" + StrBody);
+		Application.OpenURL("mailto:" + email + "?subject=" + System.Uri.EscapeDataString(StrSubject) +"&body=" + System.Uri.EscapeDataString(StrBody));
 	}
 }

@@ -16,6 +16,7 @@ public class AdsTests : GameTest, IDisposable
 	HttpListener http;
 	readonly List<string> asked = new List<string>();
 	volatile string ver, json;
+	volatile int slow;
 
 	void IDisposable.Dispose() { Environment.SetEnvironmentVariable("ADS_WWW_URL", null); if (http != null) http.Close(); Dispose(); }
 
@@ -38,6 +39,7 @@ public class AdsTests : GameTest, IDisposable
 					HttpListenerContext c = http.GetContext();
 					string p = c.Request.Url.AbsolutePath, b = p == "/Pub/Android_Ver.txt" ? ver : p == "/Pub/Android_Setting.json" ? json : null;
 					lock (asked) asked.Add(p);
+					if (p.EndsWith(".txt")) Thread.Sleep(slow);
 					c.Response.StatusCode = b == null ? 404 : 200;
 					byte[] d = Encoding.UTF8.GetBytes(b ?? "");
 					c.Response.OutputStream.Write(d, 0, d.Length);
@@ -111,11 +113,11 @@ public class AdsTests : GameTest, IDisposable
 			sd.ImSpotId_Android = "im";
 			sd.goZucks = P<ZucksAdStartShowInterstitial>();
 			sd.ZucksMediaID_Android = "zi";
-			set(bd, id, sd);
 			m.iBannerNumInspector = m.iIconNumInspector = 1;
 			m.CArr_AdsBanner = new[] { new AdsDataClass.AdsPropertyBanner { goAdsBanner = b } };
 			m.CArr_AdsIcon = new[] { new AdsDataClass.AdsPropertyIcon { goAdsIcon = i } };
 			m.C_AdsInters.goAdsInters = s;
+			set(bd, id, sd);
 		});
 		return AdsManager.instance;
 	}
@@ -183,6 +185,9 @@ public class AdsTests : GameTest, IDisposable
 		ver = null;
 		Boot();
 		Assert.Equal(new[] { 5, 2 }, new[] { Inters.iFrequency, asked.Count(p => p.EndsWith(".json")) });
+		slow = 10000;
+		Boot();
+		Assert.True(Started);
 	}
 
 	/// <summary>Job 14: shows asked before startup are replayed; a banner rotates by its rates each switch time, the icon refreshes; hide stops both.</summary>
@@ -209,7 +214,7 @@ public class AdsTests : GameTest, IDisposable
 	[Fact]
 	public void NetworksWithoutIdsAreLeftOut()
 	{
-		AdsManager m = AdsScene((b, i, s) => { b.ZucksMediaID_Android = ""; b.iRateNend = b.iRateZucks = 1; i.NendSpotId_Android = 0; s.NendSpotId_Android = ""; s.iRateIm = s.iRateZucks = 1; s.fInterval = 0; });
+		AdsManager m = AdsScene((b, i, s) => { b.ZucksMediaID_Android = ""; b.iRateNend = b.iRateZucks = 1; i.NendSpotId_Android = 0; s.NendSpotId_Android = s.ImMediaId_Android = ""; s.iRateIm = s.iRateZucks = 1; s.fInterval = 0; });
 		UnityHost.Run(0.1f);
 		for (int k = 0; k < 4; k++)
 		{
@@ -218,7 +223,28 @@ public class AdsTests : GameTest, IDisposable
 			m.ctrlShowInters(false);
 			UnityHost.Run(0.2f);
 		}
-		Assert.Equal(new[] { 4, 0, 0, 2, 2 }, new[] { Count("Nend: banner shown 7"), Count("icons"), Count("Nend: interstitial"), Count("i-mobile: full screen shown im"), Count("Zucks: interstitial shown zi") });
+		Assert.Equal(new[] { 4, 0, 0, 0, 4 }, new[] { Count("Nend: banner shown 7"), Count("icons"), Count("Nend: interstitial"), Count("i-mobile: full screen"), Count("Zucks: interstitial shown zi") });
+	}
+
+	/// <summary>Job 14: a banner or icon slot without a prefab is passed over, and a show asked before startup past iBannerNumInspector is dropped.</summary>
+	[Fact]
+	public void EmptySlotsAndShowsPastTheInspectorCountLeaveTheAdsStarting()
+	{
+		AdsManager m = AdsScene((b, i, s) =>
+		{
+			AdsManager a = Find("Ads").GetComponent<AdsManager>();
+			a.iBannerNumInspector = 0;
+			a.CArr_AdsBanner = new[] { a.CArr_AdsBanner[0], new AdsDataClass.AdsPropertyBanner() };
+			a.CArr_AdsIcon = new[] { a.CArr_AdsIcon[0], new AdsDataClass.AdsPropertyIcon() };
+		});
+		m.ctrlShowBanner(1, true);
+		UnityHost.Run(0.1f);
+		Assert.True(Started);
+		Assert.Equal(0, Count("shown"));
+		m.ctrlShowBanner(2, true);
+		m.ctrlShowIcon(2, true);
+		m.ctrlShowBanner(1, true);
+		Assert.Equal(1, Count("banner shown"));
 	}
 
 	/// <summary>Job 15: every iFrequency-th call shows, after fInterval, a draw without replacement by rates; calls while pending are dropped; a disabled network is re-drawn.</summary>

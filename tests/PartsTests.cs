@@ -80,7 +80,7 @@ public class PartsTests : GameTest
 		Load("SceneTop");
 		foreach (string b in new[] { "BtnTwitter", "BtnReviewUrl", "BtnMail", "BtnWall", "BtnRecommend" }) Click(b, 0.5f);
 		Assert.Equal(Share("动物性格测试"), Shares);
-		Assert.Equal(new[] { Store + "details?id=com.example.animaltypes", "OpenURL: mailto:support@example.com?subject=[問い合わせ:" + Application.productName + "(Android)]&body=",
+		Assert.Equal(new[] { Store + "details?id=com.example.animaltypes", "OpenURL: mailto:support@example.com?subject=" + Uri.EscapeDataString("[問い合わせ:" + Application.productName + "(Android)]") + "&body=",
 			Store + "developer?id=ExampleDeveloper", Store + "developer?id=ExampleDeveloper" }, Log.Where(l => l.StartsWith("OpenURL")));
 		string[] events = { "BubbleMea", "arisunoSeisin", "StarPrince" };
 		for (int i = 1; i <= 3; i++)
@@ -143,6 +143,7 @@ public class PartsTests : GameTest
 			Assert.NotEqual(i == 0, on("BGM_Results"));
 		}
 		am._Stop("BGM_Results");
+		Assert.Equal(1f, src.volume);
 		am._Play("BGM_Results");
 		UnityHost.Run(1f);
 		Assert.True(on("BGM_Results"));
@@ -283,6 +284,10 @@ public class PartsTests : GameTest
 		Assert.Equal("Close", an.CurrentClip.name);
 		UnityHost.Run(0.6f);
 		Assert.False(mr.enabled);
+		l.tl2d_SpriteAnimationSwitchPlay(1);
+		l.tl2d_SpriteAnimationStop();
+		UnityHost.Run(1.2f);
+		Assert.Equal(2, Count("tk2d: play Close"));
 	}
 
 	// RandomiTween keeps moving each object to new points within ±MaxWide / ±MaxHigh of its start.
@@ -355,7 +360,7 @@ public class PartsTests : GameTest
 		cm.ChangeMaterial(Animation_changeMaterial.enum_MaterialType.Material_A);
 		Assert.Equal(new[] { a, a, x }, r.Take(3).Select(m => m.sharedMaterial));
 		Assert.Same(q, r[3].sharedMaterial);
-		Assert.Equal(new[] { 90000, 90000, -90000, 4000, 4000, 2000 }, new[] { 4, 0, 5, 6, 7, 8 }.Select(i => (i > 0 ? r[i] : r[4].transform.GetChild(0).GetComponent<Renderer>()).sharedMaterial.renderQueue));
+		Assert.Equal(new[] { 5000, 5000, 0, 4000, 4000, 2000 }, new[] { 4, 0, 5, 6, 7, 8 }.Select(i => (i > 0 ? r[i] : r[4].transform.GetChild(0).GetComponent<Renderer>()).sharedMaterial.renderQueue));
 		Assert.Equal(2000, q.renderQueue);
 		pl.set_Layer(7);
 		Assert.Equal(3007, p.renderQueue);
@@ -394,6 +399,7 @@ public class PartsTests : GameTest
 		Assert.NotSame(box, bt);
 		Assert.Equal(1 / 9f, bt.GetPixel(1, 1).r, 5);
 		Assert.Equal(1 / 9f, bt.GetPixel(2, 2).r, 5);
+		Assert.Equal(1 / 9f, bt.GetPixel(2, 2).a, 5);
 		Assert.Equal(0f, bt.GetPixel(0, 0).r);
 		Assert.Equal(0.159155f, dt.GetPixel(3, 3).a, 5);
 		Assert.Equal(0.096532f, dt.GetPixel(4, 3).a, 5);

@@ -8,7 +8,7 @@ using System.Text;
 
 namespace UnityEngine
 {
-	public enum SystemLanguage { Chinese, English, French, German, Italian, Japanese, Korean, Spanish, Unknown }
+	public enum SystemLanguage { Chinese, ChineseSimplified, ChineseTraditional, English, French, German, Italian, Japanese, Korean, Spanish, Unknown }
 
 	public enum LogType { Error, Assert, Warning, Log, Exception }
 
@@ -39,7 +39,12 @@ namespace UnityEngine
 				{
 					case "ja": return SystemLanguage.Japanese;
 					case "en": return SystemLanguage.English;
-					case "zh": return SystemLanguage.Chinese;
+					case "zh":
+						// zh-Hans (zh-CN, zh-SG) and zh-Hant (zh-TW, zh-HK, zh-MO) name their script; bare zh does not.
+						string name = CultureInfo.CurrentUICulture.Name;
+						if (name == "zh-Hans" || name == "zh-CN" || name == "zh-SG") return SystemLanguage.ChineseSimplified;
+						if (name == "zh-Hant" || name == "zh-TW" || name == "zh-HK" || name == "zh-MO") return SystemLanguage.ChineseTraditional;
+						return SystemLanguage.Chinese;
 					case "ko": return SystemLanguage.Korean;
 					case "fr": return SystemLanguage.French;
 					case "de": return SystemLanguage.German;

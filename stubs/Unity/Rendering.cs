@@ -77,17 +77,21 @@ namespace UnityEngine
 			{
 				float now = Time.time, end = loop ? float.PositiveInfinity : createdAt + duration;
 				float aliveSince = now - startLifetime, emittedTime = 0f;
-				bool emitting = false;
 				for (int k = 0; k <= switches.Count / 2; k++)
 				{
 					float on = k == 0 ? createdAt : switches[2 * k - 1];
 					float off = Math.Min(end, 2 * k < switches.Count ? switches[2 * k] : float.PositiveInfinity);
 					emittedTime += Math.Max(0f, Math.Min(off, now) - Math.Max(on, aliveSince));
-					if (on <= now && now < off) emitting = true;
 				}
-				int count = (int)Math.Ceiling(emittedTime * emissionRate);
-				return emitting ? Math.Max(1, count) : count;
+				// The first particle comes one emission interval after the start, so a new system has none.
+				return (int)Math.Floor(emittedTime * emissionRate);
 			}
+		}
+
+		/// <summary>True while a looping system plays, a one-shot one is within its duration, or particles live.</summary>
+		public bool IsAlive()
+		{
+			return loop || Time.time < createdAt + duration || particleCount > 0;
 		}
 	}
 

@@ -28,7 +28,15 @@ namespace UnityEngine
 		public bool isDone { get { return fetch.IsCompleted; } }
 		/// <summary>Null on success (and while not done); the message of a failure or of an HTTP error status.</summary>
 		public string error { get { return isDone ? failure : null; } }
-		public byte[] bytes { get { return isDone && data != null ? data : new byte[0]; } }
+		/// <summary>Throws while not done, as Unity's WWW does.</summary>
+		public byte[] bytes
+		{
+			get
+			{
+				if (!isDone) throw new UnityException("WWW is not ready downloading yet");
+				return data ?? new byte[0];
+			}
+		}
 		public string text
 		{
 			get
@@ -79,5 +87,10 @@ namespace UnityEngine
 		{
 			cancel.Cancel();
 		}
+	}
+
+	public class UnityException : Exception
+	{
+		public UnityException(string message) : base(message) { }
 	}
 }
