@@ -53,11 +53,11 @@ public class AppButtonManager : MonoBehaviour
 		{
 			if(null != GameObject.FindGameObjectWithTag("EffectPanel"))
 			{
-				GameObject goTemoPbj = MyMethod._ObjectInstanceStartRetrun("Effect/Effect_Brack",GameObject.FindGameObjectWithTag("EffectPanel").transform);
+				GameObject goTempObj = MyMethod._ObjectInstanceStartRetrun("Effect/Effect_Brack",GameObject.FindGameObjectWithTag("EffectPanel").transform);
 				// Fades the black overlay from alpha 0 to 1 over EffectWaitTime, and the wait
 				// below matches it.
-				MyMethod._setTweenAlpha(ref goTemoPbj,EffectWaitTime,0,1);
-				goTemoPbj = null;
+				MyMethod._setTweenAlpha(ref goTempObj,EffectWaitTime,0,1);
+				goTempObj = null;
 			}
 			yield return new WaitForSeconds(EffectWaitTime);
 		}

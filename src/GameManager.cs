@@ -48,9 +48,9 @@ public class GameManager : MonoBehaviour
 	{
 		if(null != GameObject.FindGameObjectWithTag("EffectPanel"))
 		{
-			GameObject goEfectPbj = MyMethod._ObjectInstanceStartRetrun("Effect/Effect_Brack", GameObject.FindGameObjectWithTag("EffectPanel").transform);
-			MyMethod._setTweenAlpha(ref goEfectPbj, BrackTime, 1.0f, 0.0f);
-			goEfectPbj.GetComponent<EndAnimeTarget>().blDestroyFlg = true;
+			GameObject goEffectObj = MyMethod._ObjectInstanceStartRetrun("Effect/Effect_Brack", GameObject.FindGameObjectWithTag("EffectPanel").transform);
+			MyMethod._setTweenAlpha(ref goEffectObj, BrackTime, 1.0f, 0.0f);
+			goEffectObj.GetComponent<EndAnimeTarget>().blDestroyFlg = true;
 		}
 	}
 	

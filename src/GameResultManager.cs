@@ -71,7 +71,7 @@ public class GameResultManager : GameManager{
 	public UILabel uilText_information_2;
 	public GameObject goBg_Label;
 	public UISprite uisbg;
-	private GameObject goEfectPbj;
+	private GameObject goEffectObj;
 	[SerializeField] GameObject goText_information;
 	[SerializeField] GameObject goText_Mozaic;
 
@@ -115,21 +115,21 @@ public class GameResultManager : GameManager{
 		if (null != GameObject.FindGameObjectWithTag("EffectPanel")){
 			if (blCheck) {
 				
-				if (null == goEfectPbj) {
+				if (null == goEffectObj) {
 					
-					goEfectPbj = MyLibrary.MyMethod._ObjectInstanceStartRetrun("Effect/Effect_White", GameObject.FindGameObjectWithTag("EffectPanel").transform);
+					goEffectObj = MyLibrary.MyMethod._ObjectInstanceStartRetrun("Effect/Effect_White", GameObject.FindGameObjectWithTag("EffectPanel").transform);
 				}
-				MyLibrary.MyMethod._setTweenAlpha(ref goEfectPbj, EffectWaitTime , 1.0f, 0.0f);
+				MyLibrary.MyMethod._setTweenAlpha(ref goEffectObj, EffectWaitTime , 1.0f, 0.0f);
 			
 			} else {
-				if (null == goEfectPbj) {
+				if (null == goEffectObj) {
 					
-					goEfectPbj = MyLibrary.MyMethod._ObjectInstanceStartRetrun("Effect/Effect_Brack", GameObject.FindGameObjectWithTag("EffectPanel").transform);
+					goEffectObj = MyLibrary.MyMethod._ObjectInstanceStartRetrun("Effect/Effect_Brack", GameObject.FindGameObjectWithTag("EffectPanel").transform);
 				}
-				MyLibrary.MyMethod._setTweenAlpha(ref goEfectPbj, EffectWaitTime , 1.0f, 0.0f);
+				MyLibrary.MyMethod._setTweenAlpha(ref goEffectObj, EffectWaitTime , 1.0f, 0.0f);
 			}
-			goEfectPbj.GetComponent<EndAnimeTarget>().stEndEvent = "ViewResult";
-			goEfectPbj.GetComponent<EndAnimeTarget>().blDestroyFlg = false;
+			goEffectObj.GetComponent<EndAnimeTarget>().stEndEvent = "ViewResult";
+			goEffectObj.GetComponent<EndAnimeTarget>().blDestroyFlg = false;
 		}
 	}
 	
@@ -258,8 +258,8 @@ public class GameResultManager : GameManager{
 	
 	void ViewResult(){
 		
-		Destroy(goEfectPbj);
-		goEfectPbj = null;
+		Destroy(goEffectObj);
+		goEffectObj = null;
 		BtnActController.ButtonPushFlag(true);
 		
 	}

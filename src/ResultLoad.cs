@@ -4,7 +4,7 @@ using MyLibrary;
 
 public class ResultLoad : MonoBehaviour {
 	
-	private GameObject goEfectPbj;
+	private GameObject goEffectObj;
 	public GameObject goLoadGage;	//UI_Progressbar_Fill
 	private float EffectWaitTime = 0.8f;
 	private UISprite UisLoadGage;
@@ -63,14 +63,14 @@ public class ResultLoad : MonoBehaviour {
 				
 			
 			// The effect object is created once and reused if whiteOut runs again.
-			if (null == goEfectPbj) {
-				goEfectPbj = MyLibrary.MyMethod._ObjectInstanceStartRetrun("Effect/Effect_White", GameObject.FindGameObjectWithTag("EffectPanel").transform);
+			if (null == goEffectObj) {
+				goEffectObj = MyLibrary.MyMethod._ObjectInstanceStartRetrun("Effect/Effect_White", GameObject.FindGameObjectWithTag("EffectPanel").transform);
 			}
-			MyLibrary.MyMethod._setTweenAlpha(ref goEfectPbj, EffectWaitTime , 0.0f, 1.0f);
+			MyLibrary.MyMethod._setTweenAlpha(ref goEffectObj, EffectWaitTime , 0.0f, 1.0f);
 			// EndAnimeTarget invokes SceneResult by name when the fade-in ends; renaming that
 			// method breaks the scene change.
-			goEfectPbj.GetComponent<EndAnimeTarget>().stEndEvent = "SceneResult";
-			goEfectPbj.GetComponent<EndAnimeTarget>().blDestroyFlg = false;
+			goEffectObj.GetComponent<EndAnimeTarget>().stEndEvent = "SceneResult";
+			goEffectObj.GetComponent<EndAnimeTarget>().blDestroyFlg = false;
 		}
 	}
 	
