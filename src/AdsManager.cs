@@ -359,7 +359,7 @@ public class AdsManager : MonoBehaviour
 
 		//画素数とDIP比較 画素数多い方 320以上なら調整値計算
 		if (320 < C_AdsDeviceInfo.iWDensity) {
-			C_AdsDeviceInfo.fRatioCalc = (float)C_AdsDeviceInfo.iWDensity / 320f;
+			C_AdsDeviceInfo.fRatioCalc = C_AdsDeviceInfo.iWDensity / 320f;
 		}
 
 		//インチ数計算

@@ -87,7 +87,7 @@ public class AdsManagerBanner : MonoBehaviour {
 		C_AdsDataBanner.bPreparaNend = true;
 
 		// The component is looked up on the clone, not on the prefab.
-		goTmp = (GameObject)Instantiate (C_AdsDataBanner.goNend);
+		goTmp = Instantiate (C_AdsDataBanner.goNend);
 		goTmp.name = "NendAdBanner";
 		C_AdsDataBanner.gcNend = goTmp.GetComponent<NendUnityPlugin.AD.NendAdBanner> ();
 		goTmp = null;
@@ -122,7 +122,7 @@ public class AdsManagerBanner : MonoBehaviour {
 		// gcZucks is then replaced by the clone's component, which carries the same MediaId.
 		C_AdsDataBanner.gcZucks = C_AdsDataBanner.goZucks.GetComponent<ZucksAdStartShowRelativeBanner> ();
 		C_AdsDataBanner.gcZucks.MediaId = C_AdsDataBanner.ZucksMediaID;
-		goTmp = (GameObject)Instantiate (C_AdsDataBanner.goZucks);
+		goTmp = Instantiate (C_AdsDataBanner.goZucks);
 		goTmp.name = "ZucksAdBanner";
 		C_AdsDataBanner.gcZucks = goTmp.GetComponent<ZucksAdStartShowRelativeBanner> ();
 		goTmp = null;

@@ -66,7 +66,7 @@ public class AdsManagerIcon : MonoBehaviour {
 	void NendPrepara() {
 
 		// The component is looked up on the clone, not on the prefab.
-		goTmp = (GameObject)Instantiate (C_AdsDataIcon.goNend);
+		goTmp = Instantiate (C_AdsDataIcon.goNend);
 		goTmp.name = "NendAdIcon";
 		C_AdsDataIcon.gcNend = goTmp.GetComponent<NendUnityPlugin.AD.NendAdIcon> ();
 		goTmp = null;

@@ -98,7 +98,7 @@ public class AdsManagerInters : MonoBehaviour {
 	void NendPrepara() {
 
 		// The component is looked up on the clone, not on the prefab.
-		goTmp = (GameObject)Instantiate (C_AdsDataInters.goNend);
+		goTmp = Instantiate (C_AdsDataInters.goNend);
 		goTmp.name = "NendAdInterstitial";
 		C_AdsDataInters.gcNend = goTmp.GetComponent<NendUnityPlugin.AD.NendAdInterstitial> ();
 		goTmp = null;
@@ -135,7 +135,7 @@ public class AdsManagerInters : MonoBehaviour {
 		// the clone's component, and scSetShow reads MediaId from that.
 		C_AdsDataInters.gcZucks = C_AdsDataInters.goZucks.GetComponent<ZucksAdStartShowInterstitial> ();
 		C_AdsDataInters.gcZucks.MediaId = C_AdsDataInters.ZucksMediaID;
-		goTmp = (GameObject)Instantiate (C_AdsDataInters.goZucks);
+		goTmp = Instantiate (C_AdsDataInters.goZucks);
 		goTmp.name = "ZucksAdInters";
 		C_AdsDataInters.gcZucks = goTmp.GetComponent<ZucksAdStartShowInterstitial> ();
 		goTmp = null;

@@ -260,7 +260,7 @@ public class AdsWWW : MonoBehaviour {
 			
 			case "banner":
 				
-				iNum = (int)C_adsData.number;
+				iNum = C_adsData.number;
 				// Banner numbers are 1-based. Entries outside 1..iBannerNumInspector are skipped.
 				if (iNum >= 1 && iNum <= AdsManager.instance.iBannerNumInspector) {
 					

@@ -140,7 +140,6 @@ public class GameResultManager : GameManager{
 		try{
 			ResultsNo = GameDataManager.Instance._ResultsNo;
 			tempValue = GameDataManager.Instance._Percentage;
-			tempValue = (float)tempValue;
 		}
 		catch(System.NullReferenceException){
 			ResultsNo = 1;
@@ -157,7 +156,7 @@ public class GameResultManager : GameManager{
 		MoveObj_ViewSetting(MovePoint);
 
 		//数値や文章内容を適用
-		UISlider_Color.value = (float)((float)tempValue/100.0f);
+		UISlider_Color.value = tempValue/100.0f;
 		uilText_Numeric.text = tempValue.ToString();
 		
 		AudioManager.Instance._Play("BGM_Results");
@@ -189,7 +188,7 @@ public class GameResultManager : GameManager{
 				uilText_information_1.text = MyLibrary.MyMethod._TextReplacement(GameManager.LoadResultsText[2,1],'@');
 				uilText_information_2.text = MyLibrary.MyMethod._TextReplacement(GameManager.LoadResultsText[3,1],'@');
 				
-				uitImg_Congenial.mainTexture =  Resources.Load<Texture2D>("ResultsType/Window_Result1_2") as Texture;
+				uitImg_Congenial.mainTexture =  Resources.Load<Texture2D>("ResultsType/Window_Result1_2");
 				Animation_Manager.Instance.ChangeCharaStand(EnumCharaType.Type_B, 1, 0);
 				
 				break;
@@ -203,7 +202,7 @@ public class GameResultManager : GameManager{
 				uilText_information_1.text = MyLibrary.MyMethod._TextReplacement(GameManager.LoadResultsText[4,1],'@');
 				uilText_information_2.text = MyLibrary.MyMethod._TextReplacement(GameManager.LoadResultsText[5,1],'@');
 				
-				uitImg_Congenial.mainTexture =  Resources.Load<Texture2D>("ResultsType/Window_Result1_3") as Texture;
+				uitImg_Congenial.mainTexture =  Resources.Load<Texture2D>("ResultsType/Window_Result1_3");
 				Animation_Manager.Instance.ChangeCharaStand(EnumCharaType.Type_C, 1, 0);
 				
 				break;
@@ -217,7 +216,7 @@ public class GameResultManager : GameManager{
 				uilText_information_1.text = MyLibrary.MyMethod._TextReplacement(GameManager.LoadResultsText[6,1],'@');
 				uilText_information_2.text = MyLibrary.MyMethod._TextReplacement(GameManager.LoadResultsText[7,1],'@');
 				
-				uitImg_Congenial.mainTexture =  Resources.Load<Texture2D>("ResultsType/Window_Result1_4") as Texture;
+				uitImg_Congenial.mainTexture =  Resources.Load<Texture2D>("ResultsType/Window_Result1_4");
 				Animation_Manager.Instance.ChangeCharaStand(EnumCharaType.Type_D, 1, 0);
 				
 				break;
@@ -231,7 +230,7 @@ public class GameResultManager : GameManager{
 				uilText_information_1.text = MyLibrary.MyMethod._TextReplacement(GameManager.LoadResultsText[8,1],'@');
 				uilText_information_2.text = MyLibrary.MyMethod._TextReplacement(GameManager.LoadResultsText[9,1],'@');
 				
-				uitImg_Congenial.mainTexture =  Resources.Load<Texture2D>("ResultsType/Window_Result1_5") as Texture;
+				uitImg_Congenial.mainTexture =  Resources.Load<Texture2D>("ResultsType/Window_Result1_5");
 				Animation_Manager.Instance.ChangeCharaStand(EnumCharaType.Type_E, 1, 0);
 				
 				break;
@@ -245,7 +244,7 @@ public class GameResultManager : GameManager{
 				uilText_information_1.text = MyLibrary.MyMethod._TextReplacement(GameManager.LoadResultsText[10,1],'@');
 				uilText_information_2.text = MyLibrary.MyMethod._TextReplacement(GameManager.LoadResultsText[11,1],'@');
 				
-				uitImg_Congenial.mainTexture =  Resources.Load<Texture2D>("ResultsType/Window_Result1_6") as Texture;
+				uitImg_Congenial.mainTexture =  Resources.Load<Texture2D>("ResultsType/Window_Result1_6");
 				Animation_Manager.Instance.ChangeCharaStand(EnumCharaType.Type_F, 1, 0);
 				
 				break;

@@ -50,7 +50,7 @@ public class RandomiTween : MonoBehaviour{
 		}
 		
 		public void Set_iTween(GameObject obj){
-			SetPos = (Vector2)obj.transform.localPosition;
+			SetPos = obj.transform.localPosition;
 			// Each object wanders within plus or minus MaxWide of its start: x 100 with MaxWide 20
 			// gives 80 to 120.
 			vMovePosX.Add(new Vector2(SetPos.x-MaxWide  ,SetPos.x+MaxWide));

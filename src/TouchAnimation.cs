@@ -40,7 +40,7 @@ public class TouchAnimation : MonoBehaviour {
 
 		//画面に残ってる分以上はタッチしても生成しないように。
 		if(ParticleParentObj.transform.childCount < MaxInstParticle){
-			TempParticle = Instantiate(InstParticle) as GameObject;
+			TempParticle = Instantiate(InstParticle);
 			TempParticle.transform.parent = ParticleParentObj.transform;
 			// Uses the ray origin's x and y with z fixed at 0, at scale 10×10×1.
 			TempParticle.transform.position = new Vector3(mray.origin.x , mray.origin.y , 0);
