@@ -94,13 +94,11 @@ public class AudioManager : MonoBehaviour {
 	}
 	public void _Stop(enumSoundType enumSelectSoundType,bool ForcedProcessFlg = false)
 	{
-		string[] str1 = new string[0];
-		StopSound(str1,enumSelectSoundType,ForcedProcessFlg);
+		StopSound(new string[0],enumSelectSoundType,ForcedProcessFlg);
 	}
 	public void _Stop(bool ForcedProcessFlg=false)
 	{
-		string[] str1 = new string[0];
-		StopSound(str1,enumSoundType.NoType,ForcedProcessFlg);
+		StopSound(new string[0],enumSoundType.NoType,ForcedProcessFlg);
 	}
 	public void _StopEffect(string SoundName,float StopTime)
 	{
@@ -116,13 +114,11 @@ public class AudioManager : MonoBehaviour {
 	}
 	public void _Destroy(enumSoundType enumSelectSoundType,bool ForcedProcessFlg = false)
 	{
-		string[] str1 = new string[0];
-		DestroySound(str1,enumSelectSoundType,ForcedProcessFlg);
+		DestroySound(new string[0],enumSelectSoundType,ForcedProcessFlg);
 	}
 	public void _Destroy(bool ForcedProcessFlg=false)
 	{
-		string[] str1 = new string[0];
-		DestroySound(str1,enumSoundType.NoType,ForcedProcessFlg);
+		DestroySound(new string[0],enumSoundType.NoType,ForcedProcessFlg);
 	}
 	public float _ReturnSoundLength(string SoundName)
 	{

@@ -17,7 +17,7 @@ public class NGUI_GradateImage : MonoBehaviour {
 	}
 	
 	public void Gradient(){
-		uiTex = base.gameObject.GetComponent<UISprite>();
+		uiTex = gameObject.GetComponent<UISprite>();
 		// The sprite texture must be readable, or GetPixel fails.
 		img=(Texture2D)uiTex.mainTexture;
 		

@@ -24,9 +24,9 @@ public class NGUI_Render : MonoBehaviour {
 		
 		changeRender();
 		// Accessing .material creates a per-renderer material instance.
-		base.GetComponent<Renderer>().material.renderQueue =  RenderQueue;
+		GetComponent<Renderer>().material.renderQueue =  RenderQueue;
 
-		Transform tfChild = base.transform;
+		Transform tfChild = transform;
 		for (int i = 0; i < tfChild.childCount; ++i)
 		{
 			tfChild.GetChild(i).gameObject.GetComponent<Renderer>().material.renderQueue = RenderQueue;
