@@ -24,7 +24,7 @@ void Awake ()
 
 void Start ()
 	{
-		// The argument is flipped on 301, so passing 1 plays set 0.
+		// SpriteAnime_Start flips the argument, so passing 1 plays set 0.
 		SpriteAnime_Start(1);
 
 	}

@@ -39,7 +39,7 @@ public class Animation_SpriteAnimation_Loop : Animation_DataLibrary
 	void OnDestroy()
 	{
 		// StopCoroutine with a string only stops coroutines that were started with the same string
-		// name, as they are on 71 and 78.
+		// name, as they are in tl2d_SpriteAnimationSwitchPlay.
 		StopCoroutine("IE_JudgmentLoop");
 	}
 	

@@ -122,7 +122,7 @@ public class AdsTests : GameTest, IDisposable
 		return AdsManager.instance;
 	}
 
-	/// <summary>Job 12: the ads start with their pieces; the ads-off setting, re-read from the prefs file after a restart, hides banners, interstitials, the wall and the native panel.</summary>
+	/// <summary>The ads start with their pieces; the ads-off setting, re-read from the prefs file after a restart, hides banners, interstitials, the wall and the native panel.</summary>
 	[Fact]
 	public void AdsStartAndTheAdsOffSettingSurvivesARestart()
 	{
@@ -147,7 +147,7 @@ public class AdsTests : GameTest, IDisposable
 		Assert.False(Native.activeSelf || Native.GetComponent<AdsImbileNativeAd>().ParentObj.activeSelf);
 	}
 
-	/// <summary>Job 13: a newer version is downloaded, applied (out-of-range banners skipped) and cached; the same version then reads the cache.</summary>
+	/// <summary>A newer version is downloaded, applied (out-of-range banners skipped) and cached; the same version then reads the cache.</summary>
 	[Fact]
 	public void RemoteConfigDownloadsAppliesAndCachesThenReadsTheCache()
 	{
@@ -167,7 +167,7 @@ public class AdsTests : GameTest, IDisposable
 		Assert.Equal(new[] { 2, 0 }, new[] { Count("Zucks: banner shown zucks-banner-1"), Count("Nend: banner shown 1000") });
 	}
 
-	/// <summary>Job 13: a failed version request (no cache) or download starts the ads unchanged and caches nothing; a failed version request with a cache reads it.</summary>
+	/// <summary>A failed version request (no cache) or download starts the ads unchanged and caches nothing; a failed version request with a cache reads it.</summary>
 	[Fact]
 	public void RemoteConfigFailuresStartTheAdsUnchanged()
 	{
@@ -190,7 +190,7 @@ public class AdsTests : GameTest, IDisposable
 		Assert.True(Started);
 	}
 
-	/// <summary>Job 14: shows asked before startup are replayed; a banner rotates by its rates each switch time, the icon refreshes; hide stops both.</summary>
+	/// <summary>Shows asked before startup are replayed; a banner rotates by its rates each switch time, the icon refreshes; hide stops both.</summary>
 	[Fact]
 	public void BannerAndIconShowDeferredRotateAndHide()
 	{
@@ -210,7 +210,7 @@ public class AdsTests : GameTest, IDisposable
 		Assert.Null(Banner1.strNowAdn);
 	}
 
-	/// <summary>Job 14/15: a network without its IDs is left out of the draw.</summary>
+	/// <summary>A network without its IDs is left out of the draw.</summary>
 	[Fact]
 	public void NetworksWithoutIdsAreLeftOut()
 	{
@@ -226,7 +226,7 @@ public class AdsTests : GameTest, IDisposable
 		Assert.Equal(new[] { 4, 0, 0, 0, 4 }, new[] { Count("Nend: banner shown 7"), Count("icons"), Count("Nend: interstitial"), Count("i-mobile: full screen"), Count("Zucks: interstitial shown zi") });
 	}
 
-	/// <summary>Job 14: a banner or icon slot without a prefab is passed over, and a show asked before startup past iBannerNumInspector is dropped.</summary>
+	/// <summary>A banner or icon slot without a prefab is passed over, and a show asked before startup past iBannerNumInspector is dropped.</summary>
 	[Fact]
 	public void EmptySlotsAndShowsPastTheInspectorCountLeaveTheAdsStarting()
 	{
@@ -247,7 +247,7 @@ public class AdsTests : GameTest, IDisposable
 		Assert.Equal(1, Count("banner shown"));
 	}
 
-	/// <summary>Job 15: every iFrequency-th call shows, after fInterval, a draw without replacement by rates; calls while pending are dropped; a disabled network is re-drawn.</summary>
+	/// <summary>Every iFrequency-th call shows, after fInterval, a draw without replacement by rates; calls while pending are dropped; a disabled network is re-drawn.</summary>
 	[Fact]
 	public void IntersCountsDelaysDrawsByRatesAndRedraws()
 	{
@@ -273,7 +273,7 @@ public class AdsTests : GameTest, IDisposable
 		Assert.Equal(new[] { 28, 10 }, new[] { Count("shown"), Count("Zucks: interstitial shown zi") });
 	}
 
-	/// <summary>Job 16: the wall shows; a video rewards only when asked, and the movie reloads after finishing and after failing.</summary>
+	/// <summary>The wall shows; a video rewards only when asked, and the movie reloads after finishing and after failing.</summary>
 	[Fact]
 	public void WallAndVideoRewardOnlyWhenAskedAndReload()
 	{
@@ -292,7 +292,7 @@ public class AdsTests : GameTest, IDisposable
 		Assert.Equal(4, Count("movie prepared"));
 	}
 
-	/// <summary>Job 17: each scene's banners and native icon after load, the icon following the screen aspect.</summary>
+	/// <summary>Each scene's banners and native icon after load, the icon following the screen aspect.</summary>
 	[Theory]
 	[InlineData(1080, 1920, true)]
 	[InlineData(1200, 1920, false)]
@@ -311,7 +311,7 @@ public class AdsTests : GameTest, IDisposable
 		Assert.Equal(new[] { true, false, false, icon }, Showing());
 	}
 
-	/// <summary>Job 17: a resume after a pause shows an interstitial, skipped once after a share or an ad.</summary>
+	/// <summary>A resume after a pause shows an interstitial, skipped once after a share or an ad.</summary>
 	[Fact]
 	public void ResumeShowsAnIntersSkippedOnceAfterShareOrAd()
 	{
